@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class LoadMainMenu : MonoBehaviour {
+
+	// Update is called once per frame
+	void  Update (){
+		    if(Input.GetKey(KeyCode.Escape)){
+		    	AndroidManager.GetInstance().CloseBannerAD();
+				Application.LoadLevel("mainmenusnow");
+		        return;
+		    }
+		}
+}
