@@ -33,7 +33,7 @@ public class BuyIentensManager : MonoBehaviour {
 	/// </summary>
 	public void OnClickBuyInShopBy_SixYuan(){
 		InAppPayments.NoIntents = true;
-		EnumPayInfo.PayType payType = EnumPayInfo.PayType.Buy18Intent;
+		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Buy18Intent;
 		InAppPayments.GetInstance ().RequestPurchase (payType);
 	}
 	/// <summary>
@@ -41,7 +41,7 @@ public class BuyIentensManager : MonoBehaviour {
 	/// </summary>
 	public void OnClickBuyInShopBy_TenYuan(){
 		InAppPayments.NoIntents = true;
-		EnumPayInfo.PayType payType = EnumPayInfo.PayType.Buy60Intent;
+		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Buy60Intent;
 		InAppPayments.GetInstance ().RequestPurchase (payType);
 	}
 	/// <summary>
@@ -49,7 +49,7 @@ public class BuyIentensManager : MonoBehaviour {
 	/// </summary>
 	public void OnClickBuyInShopBy_TwentyYuan(){
 		InAppPayments.NoIntents = true;
-		EnumPayInfo.PayType payType = EnumPayInfo.PayType.Buy150Intent;
+		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Buy150Intent;
 		InAppPayments.GetInstance ().RequestPurchase (payType);
 	}
 
@@ -65,7 +65,7 @@ public class BuyIentensManager : MonoBehaviour {
 	/// </summary>
 	public void OnClickBuy_WuYuan(){
 		isReborn = true;
-		EnumPayInfo.PayType payType = EnumPayInfo.PayType.Five_yuan;
+		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Five_yuan;
 		InAppPayments.GetInstance ().RequestPurchase (payType);
 	}
 	/// <summary>
@@ -73,7 +73,7 @@ public class BuyIentensManager : MonoBehaviour {
 	/// </summary>
 	public void OnClickBuy_ShiYuan(){
 		isReborn = true;
-		EnumPayInfo.PayType payType = EnumPayInfo.PayType.Ten_yuan;
+		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Ten_yuan;
 		InAppPayments.GetInstance ().RequestPurchase (payType);
 	}
 	/// <summary>
@@ -81,7 +81,7 @@ public class BuyIentensManager : MonoBehaviour {
 	/// </summary>
 	public void OnClickBuy_ErShiYuan(){
 		isReborn = true;
-		EnumPayInfo.PayType payType = EnumPayInfo.PayType.Twenty_yuan;
+		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Twenty_yuan;
 		InAppPayments.GetInstance ().RequestPurchase (payType);
 	}
 
@@ -90,21 +90,21 @@ public class BuyIentensManager : MonoBehaviour {
 	/// 购点
 	/// </summary>
 	public void OnClickBuyInShopBy_WuYuan(){
-		EnumPayInfo.PayType payType = EnumPayInfo.PayType.Five_yuan;
+		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Five_yuan;
 		InAppPayments.GetInstance ().RequestPurchase (payType);
 	}
 	/// <summary>
 	/// 购点
 	/// </summary>
 	public void OnClickBuyInShopBy_ShiYuan(){
-		EnumPayInfo.PayType payType = EnumPayInfo.PayType.Ten_yuan;
+		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Ten_yuan;
 		InAppPayments.GetInstance ().RequestPurchase (payType);
 	}
 	/// <summary>
 	/// 购点
 	/// </summary>
 	public void OnClickBuyInShopBy_ErShiYuan(){
-		EnumPayInfo.PayType payType = EnumPayInfo.PayType.Twenty_yuan;
+		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Twenty_yuan;
 		InAppPayments.GetInstance ().RequestPurchase (payType);
 	}
 
@@ -112,7 +112,7 @@ public class BuyIentensManager : MonoBehaviour {
 	/// 两元复活
 	/// </summary>
 	public void OnClickBuy_Revevie(){
-		EnumPayInfo.PayType payType = EnumPayInfo.PayType.Cantinue_reborn;
+		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Cantinue_reborn;
 		InAppPayments.GetInstance ().RequestPurchase (payType);
 		Debug.Log ("两元复活！");
 	}
