@@ -66,13 +66,9 @@ namespace UnityEngine
 					Call (b, "Start");
 				}
 			}
-			foreach (MonoBehaviour b in Live())
-				if (b.gameObject.activeSelf)
-					Call (b, "Update");
+			CallActive ("Update");
 			gui.Clear ();
-			foreach (MonoBehaviour b in Live())
-				if (b.gameObject.activeSelf)
-					Call (b, "OnGUI");
+			CallActive ("OnGUI");
 			foreach (GameObject go in objects.ToArray())
 				if (go.activeSelf && go.GetComponent<Camera> () != null)
 					Render (go);
@@ -81,6 +77,13 @@ namespace UnityEngine
 			pending.Clear ();
 			foreach (string name in loads)
 				LoadScene (name);
+		}
+
+		static void CallActive (string methodName)
+		{
+			foreach (MonoBehaviour b in Live())
+				if (b.gameObject.activeSelf)
+					Call (b, methodName);
 		}
 
 		static List<MonoBehaviour> Live ()
