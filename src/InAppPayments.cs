@@ -98,10 +98,8 @@ public class InAppPayments : MonoBehaviour
 
     public void GetJavaResulte(string strJavaResulte)
     {
-        
-        string change = strJavaResulte;
-        Debug.Log("result====================" + change + "====");
-        ResultPurchase(change);
+        Debug.Log("result====================" + strJavaResulte + "====");
+        ResultPurchase(strJavaResulte);
     }
 
     //是否交易成功
