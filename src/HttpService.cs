@@ -60,17 +60,17 @@ public class HttpService : MonoBehaviour
     }
     private IEnumerator DoGet(string url, System.Action<bool, string> callback)
     {
-        bool sucess = false; int tries = 0;
+        bool success = false; int tries = 0;
         WWW www = null;
-        while (!sucess && tries < 3)
+        while (!success && tries < 3)
         {
             www = new WWW(url);
             yield return www;
-            if (www.error == null) sucess = true;
+            if (www.error == null) success = true;
             else yield return new  WaitForSeconds(1.0f);
             tries += 1;
         }
-        callback(sucess, www.text);
+        callback(success, www.text);
     }
 
 }
