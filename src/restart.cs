@@ -8,8 +8,8 @@ public class restart : MonoBehaviour {
   }
   public void OnClick_ResumeBtn(){
     AndroidManager.GetInstance().CloseBannerAD();
-    GameObject bike1 = GameObject.FindGameObjectWithTag("2DMotorcycle");
-    bike1.SendMessage("clickResume");
+    GameObject bike = GameObject.FindGameObjectWithTag("2DMotorcycle");
+    bike.SendMessage("clickResume");
   }
 
   public void OnClick_RestartBtn(){
