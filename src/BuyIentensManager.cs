@@ -33,56 +33,55 @@ public class BuyIentensManager : MonoBehaviour {
 	/// </summary>
 	public void OnClickBuyInShopBy_SixYuan(){
 		InAppPayments.NoIntents = true;
-		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Buy18Intent;
-		InAppPayments.GetInstance ().RequestPurchase (payType);
+		currentPayType = EnumPayInfo.PayType.Buy18Intent;
+		InAppPayments.GetInstance ().RequestPurchase (currentPayType);
 	}
 	/// <summary>
 	/// 10元
 	/// </summary>
 	public void OnClickBuyInShopBy_TenYuan(){
 		InAppPayments.NoIntents = true;
-		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Buy60Intent;
-		InAppPayments.GetInstance ().RequestPurchase (payType);
+		currentPayType = EnumPayInfo.PayType.Buy60Intent;
+		InAppPayments.GetInstance ().RequestPurchase (currentPayType);
 	}
 	/// <summary>
 	/// 20元
 	/// </summary>
 	public void OnClickBuyInShopBy_TwentyYuan(){
 		InAppPayments.NoIntents = true;
-		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Buy150Intent;
-		InAppPayments.GetInstance ().RequestPurchase (payType);
+		currentPayType = EnumPayInfo.PayType.Buy150Intent;
+		InAppPayments.GetInstance ().RequestPurchase (currentPayType);
 	}
 
 	/// <summary>
 	/// 1.99元过关
 	/// </summary>
 	public void OnClickBuy_JumpLevel(){
-		EnumPayInfo.PayType payType = EnumPayInfo.PayType.Jump_level;
-		InAppPayments.GetInstance ().RequestPurchase (payType);
+		InAppPayments.GetInstance ().RequestPurchase (EnumPayInfo.PayType.Jump_level);
 	}
 	/// <summary>
 	/// 五元
 	/// </summary>
 	public void OnClickBuy_WuYuan(){
 		isReborn = true;
-		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Five_yuan;
-		InAppPayments.GetInstance ().RequestPurchase (payType);
+		currentPayType = EnumPayInfo.PayType.Five_yuan;
+		InAppPayments.GetInstance ().RequestPurchase (currentPayType);
 	}
 	/// <summary>
 	/// 十元
 	/// </summary>
 	public void OnClickBuy_ShiYuan(){
 		isReborn = true;
-		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Ten_yuan;
-		InAppPayments.GetInstance ().RequestPurchase (payType);
+		currentPayType = EnumPayInfo.PayType.Ten_yuan;
+		InAppPayments.GetInstance ().RequestPurchase (currentPayType);
 	}
 	/// <summary>
 	/// 二十 元
 	/// </summary>
 	public void OnClickBuy_ErShiYuan(){
 		isReborn = true;
-		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Twenty_yuan;
-		InAppPayments.GetInstance ().RequestPurchase (payType);
+		currentPayType = EnumPayInfo.PayType.Twenty_yuan;
+		InAppPayments.GetInstance ().RequestPurchase (currentPayType);
 	}
 
 
@@ -90,30 +89,30 @@ public class BuyIentensManager : MonoBehaviour {
 	/// 购点
 	/// </summary>
 	public void OnClickBuyInShopBy_WuYuan(){
-		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Five_yuan;
-		InAppPayments.GetInstance ().RequestPurchase (payType);
+		currentPayType = EnumPayInfo.PayType.Five_yuan;
+		InAppPayments.GetInstance ().RequestPurchase (currentPayType);
 	}
 	/// <summary>
 	/// 购点
 	/// </summary>
 	public void OnClickBuyInShopBy_ShiYuan(){
-		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Ten_yuan;
-		InAppPayments.GetInstance ().RequestPurchase (payType);
+		currentPayType = EnumPayInfo.PayType.Ten_yuan;
+		InAppPayments.GetInstance ().RequestPurchase (currentPayType);
 	}
 	/// <summary>
 	/// 购点
 	/// </summary>
 	public void OnClickBuyInShopBy_ErShiYuan(){
-		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Twenty_yuan;
-		InAppPayments.GetInstance ().RequestPurchase (payType);
+		currentPayType = EnumPayInfo.PayType.Twenty_yuan;
+		InAppPayments.GetInstance ().RequestPurchase (currentPayType);
 	}
 
 	/// <summary>
 	/// 两元复活
 	/// </summary>
 	public void OnClickBuy_Revevie(){
-		EnumPayInfo.PayType payType = currentPayType = EnumPayInfo.PayType.Cantinue_reborn;
-		InAppPayments.GetInstance ().RequestPurchase (payType);
+		currentPayType = EnumPayInfo.PayType.Cantinue_reborn;
+		InAppPayments.GetInstance ().RequestPurchase (currentPayType);
 		Debug.Log ("两元复活！");
 	}
 	public void OnClickCancel() {
